@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ReleaseGeneralPartical1 : MonoBehaviour
+{
+    public GameObject Particle;
+	
+	// Update is called once per frame
+	void Update () {
+        // Fires on every release, regardless of energy or EnableTouch.
+        if (Input.GetMouseButtonUp(0))
+        {
+            
+        GameObject a = Instantiate(Particle,new Vector3(transform.position.x,transform.position.y,0),Quaternion.identity)as GameObject;
+            a.gameObject.GetComponent<ParticleSystem>().Play();
+            
+        }
+	}
+}

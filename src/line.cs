@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class line : MonoBehaviour
+{
+    private SpriteRenderer image;
+    public Vector3 pl;
+    private double angle;
+    private double length;
+
+    void Start()
+    {
+        image = GetComponent<SpriteRenderer>();
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetMouseButtonUp(0))
+        {
+            transform.position = new Vector3(999, 999, 0);
+        }
+    }
+
+    public void position(Vector3 a)
+    {
+        transform.position = a;
+    }
+
+    public void arrow(Vector3 a)
+    {
+        angle = System.Math.Atan2(a.y, a.x) * 180 / 3.1415;
+        transform.rotation = Quaternion.Euler(0, 0, (float)angle);
+        length = System.Math.Sqrt(a.y * a.y + a.x * a.x) / 3;
+        if (length > 0.7)
+        {
+            if (length < 1)
+            {
+                length = 1.4;
+            }
+            if (length > 3)
+            {
+                length = 3;
+            }
+            float k = (float)(length-1.4f)/1.6f;
+            float m = Mathf.Min(0.7f+k*0.6f,1);
+            float n = Mathf.Min(1.3f-k*0.6f,1);
+            image.color = new Color(m, n, 0);
+            transform.localScale = new Vector3((float)length / 3, (float)length / 3, 0);
+        }
+        else
+        {
+            transform.localScale = new Vector3(0, 0, 0);
+        }
+    }
+}
