@@ -16,13 +16,6 @@ public class WorldChoose : MonoBehaviour
 
     private void Start()//初始化！！！
     {
-        if (PlayerPrefs.GetInt("ChooseWorld")>0)//直接回到上次世界
-        {
-            ChooseWorld(PlayerPrefs.GetInt("ChooseWorld"));
-            PlayerPrefs.SetInt("ChooseWorld",0);
-        }
-
-
         if (World2 == null)
         {
             World2 = World1;
@@ -58,6 +51,11 @@ public class WorldChoose : MonoBehaviour
         if (World10 == null)
         {
             World10 = World1;
+        }
+        if (PlayerPrefs.GetInt("ChooseWorld")>0)//直接回到上次世界
+        {
+            ChooseWorld(PlayerPrefs.GetInt("ChooseWorld"));
+            PlayerPrefs.SetInt("ChooseWorld",0);
         }
 
     }

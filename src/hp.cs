@@ -26,12 +26,12 @@ public class Hp : MonoBehaviour
     void Start()
     {
         lose = 1;
-        if (!PlayerPrefs.HasKey("BestScore"))
+        if (!PlayerPrefs.HasKey("MaxScore"))
         {
-            PlayerPrefs.SetInt("BestScore",0);
+            PlayerPrefs.SetInt("MaxScore",0);
         }
 
-        score.text = " 最高分数： " + PlayerPrefs.GetInt("BestScore");
+        score.text = " 最高分数： " + PlayerPrefs.GetInt("MaxScore");
     }
 
     // Update is called once per frame

@@ -259,7 +259,7 @@ public class player : MonoBehaviour
                             if (PlayerPrefs.GetInt("newID") == 5)
                             { particle.gameObject.GetComponent<ParticleSystem>().startColor = new Color(0.56f, 0.72f, 0.07f); }
                             particle.gameObject.GetComponent<ParticleSystem>().Play();
-                            Energy++;
+                            Energy--;
                         }
 
                     }

@@ -3,6 +3,16 @@ using Xunit;
 
 public class PlayTests : SceneTest
 {
+    static Hp BuildHud(player player)
+    {
+        GameObject bar = new GameObject("hp");
+        bar.AddComponent<UnityEngine.UI.Image>();
+        Hp hud = bar.AddComponent<Hp>();
+        hud.player = player;
+        Host.Wire(hud);
+        return hud;
+    }
+
     [Fact]
     public void DragToLaunch()
     {
@@ -13,5 +23,18 @@ public class PlayTests : SceneTest
         Assert.Equal(140 * 2.5f / 35, player.v.velocity.x, 4);
         Assert.Equal(0, player.v.velocity.y, 4);
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(4, player.Energy, 4);
+    }
+
+    [Fact]
+    public void Hud()
+    {
+        PlayerPrefs.SetInt("MaxScore", 1234);
+        player player = Player(1);
+        Hp hud = BuildHud(player);
+
+        Host.Frame();
+
+        Assert.Contains("1234", hud.score.text);
     }
 }
