@@ -3,15 +3,6 @@ using Xunit;
 
 public class PlayTests : SceneTest
 {
-    static Hp BuildHud(player player)
-    {
-        GameObject bar = new GameObject("hp");
-        bar.AddComponent<UnityEngine.UI.Image>();
-        Hp hud = bar.AddComponent<Hp>();
-        hud.player = player;
-        Host.Wire(hud);
-        return hud;
-    }
 
     [Fact]
     public void DragToLaunch()
@@ -31,7 +22,7 @@ public class PlayTests : SceneTest
     {
         PlayerPrefs.SetInt("MaxScore", 1234);
         player player = Player(1);
-        Hp hud = BuildHud(player);
+        Hp hud = Example.Hud(player);
 
         Host.Frame();
 

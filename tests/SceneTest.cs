@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a clean engine and builds its objects as a scene would hold them.
+/// Each test starts from a clean engine and builds its objects as the example's scenes do.
 /// </summary>
 public abstract class SceneTest
 {
@@ -13,41 +13,13 @@ public abstract class SceneTest
         Host.Reset();
     }
 
-    protected static GameObject Particle(string name)
-    {
-        GameObject prefab = Host.Prefab(name);
-        prefab.AddComponent<ParticleSystem>();
-        return prefab;
-    }
-
-    protected static GameObject Body(string name, string tag, Vector3 position)
-    {
-        GameObject body = new GameObject(name) { tag = tag };
-        body.transform.position = position;
-        body.AddComponent<Rigidbody2D>();
-        body.AddComponent<Collider2D>();
-        return body;
-    }
-
     /// <summary>
-    /// The player named "player" with its camera and aim line, taking character "ID" from the save.
+    /// The player taking character id's presets from the save.
     /// </summary>
     protected static player Player(int id)
     {
         PlayerPrefs.SetInt("ID", id);
-        player player = Body("player", "Player", new Vector3()).AddComponent<player>();
-        GameObject view = new GameObject("camera");
-        view.AddComponent<Camera>();
-        player.camera = view.AddComponent<camera>();
-        player.camera.player = player;
-        Host.Wire(player.camera);
-        GameObject arrow = new GameObject("line");
-        arrow.AddComponent<SpriteRenderer>();
-        player.line = arrow.AddComponent<line>();
-        player.ParticleDie = Particle("die");
-        player.ParticleRelease = Particle("release");
-        Host.Wire(player);
-        return player;
+        return Example.Player();
     }
 
     /// <summary>
