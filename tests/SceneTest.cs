@@ -22,6 +22,11 @@ public abstract class SceneTest
         return Example.Player();
     }
 
+    protected static Vector3 At(float x, float y)
+    {
+        return new Vector3(x, y, 0);
+    }
+
     /// <summary>
     /// Presses at from, drags to to and releases, a frame each.
     /// </summary>

@@ -52,8 +52,18 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
+        private float pan;
         public float volume = 1;
-        public float panStereo;
+
+        /// <summary>
+        /// Held within -1 (left) and 1 (right).
+        /// </summary>
+        public float panStereo
+        {
+            get => pan;
+            set => pan = value < -1 ? -1 : value > 1 ? 1 : value;
+        }
+
         public bool isPlaying { get; private set; }
 
         public void Play()
