@@ -210,7 +210,7 @@ namespace UnityEngine
 
         private static bool Live(GameObject o)
         {
-            return o.activeSelf && !destroyed.Contains(o) && objects.Contains(o);
+            return o.activeSelf && !destroyed.Contains(o);
         }
 
         private static IEnumerable<MonoBehaviour> Scripts()
@@ -229,7 +229,7 @@ namespace UnityEngine
 
         private static void Send(GameObject receiver, string message, object value)
         {
-            if (Live(receiver))
+            if (Live(receiver) && objects.Contains(receiver))
             {
                 receiver.SendMessage(message, value);
             }
