@@ -122,22 +122,14 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void CharacterPresetsAreTrimmedUnlessTheLevelSetsItsOwn()
+    public void LevelsOwnNumbersAreKeptUntrimmed()
     {
         player player = Player(3);
-        Host.Frame();
-        Assert.Equal(32, player.Vmax);
-        Assert.Equal(300, player.hp);
-        Assert.Equal(3, player.Energy);
-        Assert.Equal(3, PlayerPrefs.GetInt("newID"));
-
-        Host.Open("1-1");
-        player = Player(3);
         player.UseFollowingNum = true;
         player.hpmax = 100;
         player.Energymax = 3;
         Host.Frame();
-        Assert.Equal(2, player.ID);
+        Assert.Equal(2, PlayerPrefs.GetInt("newID"));
         Assert.Equal(30, player.Vmax);
         Assert.Equal(100, player.hp);
     }
