@@ -14,10 +14,11 @@ public class EnermyBlack : MonoBehaviour
         Vector3 dposition = this.transform.position-other.transform.position;
         // The divisors are the squared and plain length of a normalized vector, both about 1, so
         // the force is roughly speed toward the centre whatever the distance.
-        other.GetComponent<Rigidbody2D>().AddForce(
-            (Vector2)(dposition.normalized* this.speed 
-            / (dposition.normalized.x* dposition.normalized.x + dposition.normalized.y* dposition.normalized.y)
-            / Mathf.Sqrt(dposition.normalized.x * dposition.normalized.x + dposition.normalized.y * dposition.normalized.y)));
+        if (other.GetComponent<Rigidbody2D>() != null)
+            other.GetComponent<Rigidbody2D>().AddForce(
+                (Vector2)(dposition.normalized* this.speed 
+                / (dposition.normalized.x* dposition.normalized.x + dposition.normalized.y* dposition.normalized.y)
+                / Mathf.Sqrt(dposition.normalized.x * dposition.normalized.x + dposition.normalized.y * dposition.normalized.y)));
         
     }
 }

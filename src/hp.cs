@@ -57,7 +57,7 @@ public class Hp : MonoBehaviour
             }
             player.score += Mathf.Min(40 + 5 * (int)player.hit, 120);
             a= player.hit<10?player.hit<5?0.5f:player.hit/10:1;
-            b = player.hit < 5?player.hit < 5?1-player.hit/10:0.5f:-1f+player.hit/10;
+            b = player.hit < 10?player.hit < 5?1-player.hit/10:0.5f:-1f+player.hit/10;
             c = player.hit>15?0.5f:Mathf.Min(1.5f-player.hit/10,1);
             hit.color = new Color(a,b,c);
             hit.fontSize = 80+5*(int)player.hit;

@@ -33,7 +33,7 @@ public class line : MonoBehaviour
         length = System.Math.Sqrt(a.y * a.y + a.x * a.x) / 3;
         if (length > 0.7)
         {
-            if (length < 1)
+            if (length < 1.4)
             {
                 length = 1.4;
             }
