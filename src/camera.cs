@@ -8,11 +8,11 @@ using UnityEngine.UI;
 /// </summary>
 public class camera : MonoBehaviour
 {
-    private Camera a;
+    private Camera cam;
     [Header("相机高度")]
     public float Height = 7f;
     public AudioMixer audioMixer;
-    private int t = 1;
+    private int firstUpdate = 1;
     public player player;
     public GameObject Actor1;
     public GameObject Actor2;
@@ -57,14 +57,14 @@ public class camera : MonoBehaviour
         {
             // Pitch decays by dividing by 1.015 and subtracting 0.003 each frame; it stops being
             // updated once it falls to 0.001 or below.
-            PlayerPrefs.SetFloat("pitch", (float)((double)PlayerPrefs.GetFloat("pitch") / 1.015 - 0.003));
-            audioMixer.SetFloat("Pitch", (float)(double)PlayerPrefs.GetFloat("pitch"));
+            PlayerPrefs.SetFloat("pitch", (float)(PlayerPrefs.GetFloat("pitch") / 1.015 - 0.003));
+            audioMixer.SetFloat("Pitch", PlayerPrefs.GetFloat("pitch"));
         }
         // The actor is chosen only once, on the first Update, so a later change to player.ID has
         // no effect here.
-        if (t == 1)
+        if (firstUpdate == 1)
         {
-            t = 0;
+            firstUpdate = 0;
             switch (player.ID)
             {
                 // IDs 0 and 1 both show Actor1; an ID outside 0 to 5 activates nothing.
@@ -94,23 +94,23 @@ public class camera : MonoBehaviour
         {
             if (Input.GetMouseButton(0))
             {
-                this.a = base.GetComponent<Camera>();
+                cam = GetComponent<Camera>();
                 if (!follow)
                 {
                     // Converges to 0.07*(Height/5)/0.005 = 14*Height/5; with Height 7 that is
                     // 19.6.
-                    this.a.orthographicSize = (float)((double)this.a.orthographicSize * 0.9950 + 0.0700 * (double)(Height / 5f));
+                    cam.orthographicSize = (float)(cam.orthographicSize * 0.995 + 0.07 * (Height / 5f));
 
 
                 }
             }
             else
             {
-                this.a = base.GetComponent<Camera>();
+                cam = GetComponent<Camera>();
                 if (!follow)
                 {
                     // Converges to 0.5*(Height/5)/0.1 = Height, so 7 with the default.
-                    this.a.orthographicSize = (float)((double)this.a.orthographicSize * 0.9 + 0.5 * (double)(Height / 5f));
+                    cam.orthographicSize = (float)(cam.orthographicSize * 0.9 + 0.5 * (Height / 5f));
 
 
                 }
@@ -118,11 +118,11 @@ public class camera : MonoBehaviour
         }
         else
         {
-            this.a = base.GetComponent<Camera>();
+            cam = GetComponent<Camera>();
             // Without touch energy, zoom only eases back when EnableCamera is set.
             if (player.EnableCamera && !follow)
             {
-                this.a.orthographicSize = (float)((double)this.a.orthographicSize * 0.9 + 0.5 * (double)(Height / 5f));
+                cam.orthographicSize = (float)(cam.orthographicSize * 0.9 + 0.5 * (Height / 5f));
 
 
             }
@@ -133,28 +133,28 @@ public class camera : MonoBehaviour
     /// Moves the camera 10% of the way to the target while the mouse is held with energy, otherwise
     /// 20%; follow snaps straight to the target.
     /// </summary>
-    public void Open(Vector3 a)
+    public void Open(Vector3 target)
     {
         if (player.EnableCamera)
         {
             if (Input.GetMouseButton(0) && player.Energy >= 1f)
             {
-                this.x = (float)((double)base.transform.position.x * 0.9 + (double)a.x * 0.1);
-                this.y = (float)((double)base.transform.position.y * 0.9 + (double)a.y * 0.1);
+                x = (float)(transform.position.x * 0.9 + target.x * 0.1);
+                y = (float)(transform.position.y * 0.9 + target.y * 0.1);
                 if (follow == true)
                 {
-                    x = (float)((double)a.x * 1);
-                    y = (float)((double)a.y * 1);
+                    x = target.x;
+                    y = target.y;
                 }
             }
             else
             {
-                this.x = (float)((double)base.transform.position.x * 0.8 + (double)a.x * 0.2);
-                this.y = (float)((double)base.transform.position.y * 0.8 + (double)a.y * 0.2);
+                x = (float)(transform.position.x * 0.8 + target.x * 0.2);
+                y = (float)(transform.position.y * 0.8 + target.y * 0.2);
                 if (follow == true)
                 {
-                    x = (float)((double)a.x * 1);
-                    y = (float)((double)a.y * 1);
+                    x = target.x;
+                    y = target.y;
                 }
             }
             // Clamping happens after follow, so the limits also apply in follow mode.
@@ -181,7 +181,7 @@ public class camera : MonoBehaviour
                 }
             }
             // z is fixed at -10 so the camera stays in front of the 2D plane at z 0.
-            base.transform.position = new Vector3(x, y, -10f);
+            transform.position = new Vector3(x, y, -10f);
         }
     }
 }
