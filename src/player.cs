@@ -49,7 +49,7 @@ public class player : MonoBehaviour
     public Rigidbody2D v;
     Vector3 mouse;
     Vector3 begin;
-    private double ve;
+    private double currentSpeed;
     private bool dying;
     double pitch;
     // Use this for initialization
@@ -149,7 +149,7 @@ public class player : MonoBehaviour
             line.SendMessage("position", new Vector3(1000, 1000, 1000));
             PlayerPrefs.SetFloat("pitch", 1);
             gameObject.SetActive(false);
-            GameObject particle = Instantiate(ParticleDie, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+            GameObject particle = Instantiate(ParticleDie, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
             particle.gameObject.GetComponent<ParticleSystem>().Play();
 
         }
@@ -163,7 +163,7 @@ public class player : MonoBehaviour
             hp = hpmax;
         }
         //速度计算    
-        ve = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
+        currentSpeed = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
         if (EnableTouch == true)
         {
             // The flag is consumed here, so each grant gives exactly 1 energy.
@@ -176,10 +176,10 @@ public class player : MonoBehaviour
             {
                 // At rest this is 20/12000 per frame (about 0.1 per second at 60 fps). At speed 10
                 // or more it is 10/12000. ID 3 also gains more the faster it moves.
-                Energy += (float)(Mathf.Max((float)(20 - ve), 10)) * EnergyHealingSpeed / 12000f;
+                Energy += Mathf.Max((float)(20 - currentSpeed), 10) * EnergyHealingSpeed / 12000f;
                 if (ID == 3)
                 {
-                    Energy += (float)(ve + 10) / 12000f;
+                    Energy += (float)(currentSpeed + 10) / 12000f;
                 }
             }
             if (Energy > Energymax)
@@ -228,8 +228,8 @@ public class player : MonoBehaviour
                     Vector3 v0 = v.velocity;
                     // Drag length in pixels × speed / 35, e.g. 140 px at speed 2.5 gives 10.
                     v.velocity = (mouse - begin) * speed / 35.0f;
-                    ve = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
-                    if (ve <= 3)
+                    currentSpeed = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
+                    if (currentSpeed <= 3)
                     {
                         //防止太小
                         v.velocity = v0;
@@ -237,17 +237,17 @@ public class player : MonoBehaviour
                     else
                     {
                         // Launches between 3 and 7 are raised to exactly 7.
-                        if (ve < 7 && ve > 3)
+                        if (currentSpeed < 7 && currentSpeed > 3)
                         {
-                            v.velocity = new Vector3((float)(v.velocity.x * 7f / ve), (float)(v.velocity.y * 7f / ve), 0);
+                            v.velocity = new Vector3((float)(v.velocity.x * 7f / currentSpeed), (float)(v.velocity.y * 7f / currentSpeed), 0);
                         }
 
 
                         {
-                            GameObject particle = Instantiate(ParticleRelease, new Vector3(transform.position.x, transform.position.y, -2), Quaternion.identity) as GameObject;
+                            GameObject particle = Instantiate(ParticleRelease, new Vector3(transform.position.x, transform.position.y, -2), Quaternion.identity);
                             // The particle faces opposite to the launch direction.
                             float rotation = 180 + (float)(System.Math.Atan2(v.velocity.y, v.velocity.x) * 180 / 3.1415);
-                            particle.transform.rotation = Quaternion.Euler(0, 0, (float)rotation);
+                            particle.transform.rotation = Quaternion.Euler(0, 0, rotation);
                             if (PlayerPrefs.GetInt("newID") <= 1)
                             { particle.gameObject.GetComponent<ParticleSystem>().startColor = new Color(1f, 0.9f, 0.4f); }
                             if (PlayerPrefs.GetInt("newID") == 2)
@@ -265,23 +265,23 @@ public class player : MonoBehaviour
                     }
 
                 }
-                ve = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
+                currentSpeed = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
                 //最大速度
-                if (ve > Vmax)
+                if (currentSpeed > Vmax)
                 {
-                    v.velocity = new Vector3((float)(v.velocity.x * Vmax / ve), (float)(v.velocity.y * Vmax / ve), 0);
+                    v.velocity = new Vector3((float)(v.velocity.x * Vmax / currentSpeed), (float)(v.velocity.y * Vmax / currentSpeed), 0);
                 }
             }
         }
 
 
         //非人为超速归正
-        ve = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
+        currentSpeed = System.Math.Sqrt(v.velocity.y * v.velocity.y + v.velocity.x * v.velocity.x);
         // Drift is tolerated up to 自由速度倍率 × Vmax, but then it drops all the way to Vmax, e.g. 50 →
         // 24 with Vmax 24 and ×2.
-        if (ve > 自由速度倍率 * Vmax)
+        if (currentSpeed > 自由速度倍率 * Vmax)
         {
-            v.velocity = new Vector3((float)(v.velocity.x * Vmax / ve), (float)(v.velocity.y * Vmax / ve), 0);
+            v.velocity = new Vector3((float)(v.velocity.x * Vmax / currentSpeed), (float)(v.velocity.y * Vmax / currentSpeed), 0);
         }
 
         camera.SendMessage("Open", new Vector3(transform.position.x, transform.position.y, -10));
