@@ -16,9 +16,9 @@ public class EnermyBlack : MonoBehaviour
         // the force is roughly speed toward the centre whatever the distance.
         if (other.GetComponent<Rigidbody2D>() != null)
             other.GetComponent<Rigidbody2D>().AddForce(
-                (Vector2)(dposition.normalized* this.speed 
+                dposition.normalized* this.speed 
                 / (dposition.normalized.x* dposition.normalized.x + dposition.normalized.y* dposition.normalized.y)
-                / Mathf.Sqrt(dposition.normalized.x * dposition.normalized.x + dposition.normalized.y * dposition.normalized.y)));
+                / Mathf.Sqrt(dposition.normalized.x * dposition.normalized.x + dposition.normalized.y * dposition.normalized.y));
         
     }
 }

@@ -29,7 +29,7 @@ public class enermyGreen : MonoBehaviour
             {
                 GameObject.Destroy(this.gameObject);
             }
-            PlayerPrefs.SetFloat("player.hp", (float)(0 - this.damage));
+            PlayerPrefs.SetFloat("player.hp", -damage);
         }
         else if(DestroyOther == true)
         {
@@ -52,7 +52,7 @@ public class enermyGreen : MonoBehaviour
             {
                 GameObject.Destroy(this.gameObject);
             }
-            PlayerPrefs.SetFloat("player.hp", (float)(0 - this.damage));
+            PlayerPrefs.SetFloat("player.hp", -damage);
         }
         else if (DestroyOther == true)
         {

@@ -63,18 +63,18 @@ public class enermyRed : MonoBehaviour
         {
             // Atan2 gives radians; 180/3.1415 turns them into degrees, then the angle offset and a
             // further 30 degrees are added.
-            angle = 角度修正+(double)(Math.Atan2(player.transform.position.y - transform.position.y,
+            angle = 角度修正+(Math.Atan2(player.transform.position.y - transform.position.y,
                 player.transform.position.x - transform.position.x) * 180 /  3.1415);
                 transform.rotation = Quaternion.Euler(0, 0, (float)angle+30);
         }
         if (showHP == true)
         {
             // With HP 3 of maxHP 4 this is 0.75.
-            float HPwidth = (float)(1f*HP / (1f*maxHP));
+            float HPwidth = 1f*HP / (1f*maxHP);
             imageHP.fillAmount = HPwidth;
             // The lag bar eases toward the real value and drifts down by 0.0006 per frame, but
             // never below the real bar and never above 1.
-            lose = (float)(lose * 0.99f + HPwidth * 0.01f) - 0.0006f;
+            lose = lose * 0.99f + HPwidth * 0.01f - 0.0006f;
             if (HPwidth == 0)
             {
                 lose = 0f;
@@ -94,7 +94,7 @@ public class enermyRed : MonoBehaviour
     {
         if (seePlayer == true && 禁止旋转==false)
         {
-            angle = 角度修正+(double)(Math.Atan2(player.transform.position.y - transform.position.y,
+            angle = 角度修正+(Math.Atan2(player.transform.position.y - transform.position.y,
                 player.transform.position.x - transform.position.x) * 180 /  3.1415);
                 transform.rotation = Quaternion.Euler(0, 0, (float)angle+30);
         }
