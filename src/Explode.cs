@@ -13,49 +13,49 @@ public class Explode : MonoBehaviour
     /// <summary>
     /// Starting at -3 keeps it out of both the countdown and the destroy branch until triggered.
     /// </summary>
-    private float t = -3;
+    private float timer = -3;
     private float speed;
     public Rigidbody2D r;
     void FixedUpdate()
     {
-        if(t>0)
+        if(timer>0)
         {
             // From 7 it counts down at time scale 1 to zero in 7 steps, then the object is
             // destroyed.
-            t-=Time.timeScale;
+            timer-=Time.timeScale;
         }
-        if (t<=0 && t>-3)
+        if (timer<=0 && timer>-3)
         {
             Destroy(this.gameObject);
         }
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        // Push applies only while t is in (0, 5], i.e. after the first couple of steps.
-        if(t > 0 && t<=5)
+        // Push applies only while timer is in (0, 5], i.e. after the first couple of steps.
+        if(timer > 0 && timer<=5)
         {
-            Vector3 angle = (-this.transform.position+other.transform.position);
+            Vector3 direction = -this.transform.position+other.transform.position;
             if(other.GetComponent<Rigidbody2D>()!=null)
-            {other.GetComponent<Rigidbody2D>().AddForce((Vector2)(angle.normalized * Strong /Mathf.Sqrt(angle.normalized.x * angle.normalized.x+angle.normalized.y * angle.normalized.y)));}
+            {other.GetComponent<Rigidbody2D>().AddForce(direction.normalized * Strong /Mathf.Sqrt(direction.normalized.x * direction.normalized.x+direction.normalized.y * direction.normalized.y));}
 
         }
     }
     private void OnCollisionEnter2D(Collision2D other)
     {
         if(other.gameObject.GetComponent<Rigidbody2D>() != null){
-            float f1 = (other.gameObject.GetComponent<Rigidbody2D>().velocity.x - r.velocity.x);
-            float f2 = (other.gameObject.GetComponent<Rigidbody2D>().velocity.y - r.velocity.y);
+            float vx = other.gameObject.GetComponent<Rigidbody2D>().velocity.x - r.velocity.x;
+            float vy = other.gameObject.GetComponent<Rigidbody2D>().velocity.y - r.velocity.y;
             // This is squared relative speed, so boomSpeed 15 means about 3.87 units/s.
-            speed = (f1 * f1 + f2 * f2);}
+            speed = vx * vx + vy * vy;}
         else
         {
-            float f1 = (r.velocity.x);
-            float f2 = (r.velocity.y);
-            speed = (f1 * f1 + f2 * f2);
+            float vx = r.velocity.x;
+            float vy = r.velocity.y;
+            speed = vx * vx + vy * vy;
         }
         if (speed > boomSpeed&&explode==false)
         {
-            t = 7;
+            timer = 7;
 
             Instantiate(Particle, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity).
             gameObject.GetComponent<ParticleSystem>().Play();
