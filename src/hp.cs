@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 public class Hp : MonoBehaviour
 {
-    private double n;
-    private double n1;
+    private double hpPercent;
+    private double energyPercent;
 
     public player player;
     public Text textHP;
@@ -17,9 +17,9 @@ public class Hp : MonoBehaviour
     public Image imageHPLose;
     public Image imageEnergy;
     private float lose;
-    private float a;
-    private float b;
-    private float c;
+    private float red;
+    private float green;
+    private float blue;
     private bool killthistime; 
 
     // Use this for initialization
@@ -56,10 +56,10 @@ public class Hp : MonoBehaviour
                 hit.text = player.hit + " Hits";
             }
             player.score += Mathf.Min(40 + 5 * (int)player.hit, 120);
-            a= player.hit<10?player.hit<5?0.5f:player.hit/10:1;
-            b = player.hit < 10?player.hit < 5?1-player.hit/10:0.5f:-1f+player.hit/10;
-            c = player.hit>15?0.5f:Mathf.Min(1.5f-player.hit/10,1);
-            hit.color = new Color(a,b,c);
+            red= player.hit<10?player.hit<5?0.5f:player.hit/10:1;
+            green = player.hit < 10?player.hit < 5?1-player.hit/10:0.5f:-1f+player.hit/10;
+            blue = player.hit>15?0.5f:Mathf.Min(1.5f-player.hit/10,1);
+            hit.color = new Color(red,green,blue);
             hit.fontSize = 80+5*(int)player.hit;
             if (player.hit > 14)
             {
@@ -73,37 +73,37 @@ public class Hp : MonoBehaviour
         {
             player.hp -= 1.1f / (0.1f + Time.timeScale);
         }
-        n = 100f * player.hp / player.hpmax;
-        if (n < 0f)
+        hpPercent = 100f * player.hp / player.hpmax;
+        if (hpPercent < 0f)
         {
-            n = 0f;
+            hpPercent = 0f;
         }
-        if (n > 100f)
+        if (hpPercent > 100f)
         {
-            n = 100f;
+            hpPercent = 100f;
         }
 
-        GetComponent<Image>().fillAmount = (float)n / 100f;
+        GetComponent<Image>().fillAmount = (float)hpPercent / 100f;
         
-        lose = (float)(lose * 0.98f + (n/100)*0.02f)-0.001f;
-        if (lose < n/100)
+        lose = (float)(lose * 0.98f + (hpPercent/100)*0.02f)-0.001f;
+        if (lose < hpPercent/100)
         {
-            lose = (float) (n / 100);
+            lose = (float) (hpPercent / 100);
         }
-        imageHPLose.fillAmount = (float)lose;
+        imageHPLose.fillAmount = lose;
 
-        n1 = 100f * player.Energy / player.Energymax;
-        if (n1 < 0f)
+        energyPercent = 100f * player.Energy / player.Energymax;
+        if (energyPercent < 0f)
         {
-            n1 = 0f;
+            energyPercent = 0f;
         }
-        imageEnergy.fillAmount = (float)n1 / 100f;
+        imageEnergy.fillAmount = (float)energyPercent / 100f;
 
-        textHP.text = ((int)n).ToString() + " %";
+        textHP.text = ((int)hpPercent).ToString() + " %";
         
-        a = Mathf.Min((float)(1.5-n*0.75/50),0.75f);
-        b = Mathf.Min((float)(n*0.75/50),0.75f);
-        imageHP.color = new Color(a,b,0f);
+        red = Mathf.Min((float)(1.5-hpPercent*0.75/50),0.75f);
+        green = Mathf.Min((float)(hpPercent*0.75/50),0.75f);
+        imageHP.color = new Color(red,green,0f);
 
         textEnergy.text = ((int)player.Energy) + " / " + player.Energymax;
         score.text = " 分数： " + player.score;
