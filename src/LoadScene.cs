@@ -11,7 +11,7 @@ public class LoadScene : MonoBehaviour {
     public Text textloading;
     public int LoadTime= 500;
     int time;
-    float n;
+    float percent;
     #region ShowPicutre
     public GameObject o1;
     public GameObject o2;
@@ -68,23 +68,22 @@ public class LoadScene : MonoBehaviour {
     }
     void FixedUpdate()
     {
-        if (n < 100)
+        if (percent < 100)
         {
             time++;
             // This is integer division, so progress moves in whole percents. LoadTime must be
             // above 0.
-            n = (time * 100) / LoadTime;
-            float i = (float)(n / 100.0f);
-            load.GetComponent<Image>().fillAmount = i;
-            textload.text = n.ToString() + "%";
+            percent = (time * 100) / LoadTime;
+            load.GetComponent<Image>().fillAmount = percent / 100.0f;
+            textload.text = percent.ToString() + "%";
             textloading.text = "Loading";
             // time % 90 / 22.5 spans 0 to under 4, giving 0 to 3 dots that cycle every 90 steps.
             for (int j = 1; j < time % 90 / 22.5; j++){
                 textloading.text += ".";
             }
-            // Red fades as green rises: n 0 is red, n 50 is yellow, n 100 is green.
-            float r = Mathf.Min((float)(2.0f - n/50.0f), 1.0f );
-            float g = Mathf.Min((float)( n / 50.0f), 1.0f);
+            // Red fades as green rises: 0% is red, 50% is yellow, 100% is green.
+            float r = Mathf.Min(2.0f - percent/50.0f, 1.0f );
+            float g = Mathf.Min(percent / 50.0f, 1.0f);
             textload.color = new Color(r,g,0.38f);
         }
         else
@@ -96,9 +95,9 @@ public class LoadScene : MonoBehaviour {
     /// <summary>
     /// Stores the target first, because the loading scene reads it once progress reaches 100%.
     /// </summary>
-    public static void Goto(string a)
+    public static void Goto(string sceneName)
     {
-        PlayerPrefs.SetString("goto",a);
+        PlayerPrefs.SetString("goto",sceneName);
         SceneManager.LoadScene("LoadScene");
     }
 }
