@@ -10,8 +10,7 @@ public class ReleaseGeneralPartical1 : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             
-        GameObject a = Instantiate(Particle,new Vector3(transform.position.x,transform.position.y,0),Quaternion.identity)as GameObject;
-            a.gameObject.GetComponent<ParticleSystem>().Play();
+            Instantiate(Particle,new Vector3(transform.position.x,transform.position.y,0),Quaternion.identity).gameObject.GetComponent<ParticleSystem>().Play();
             
         }
 	}

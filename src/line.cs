@@ -21,16 +21,16 @@ public class line : MonoBehaviour
         }
     }
 
-    public void position(Vector3 a)
+    public void position(Vector3 point)
     {
-        transform.position = a;
+        transform.position = point;
     }
 
-    public void arrow(Vector3 a)
+    public void arrow(Vector3 drag)
     {
-        angle = System.Math.Atan2(a.y, a.x) * 180 / 3.1415;
+        angle = System.Math.Atan2(drag.y, drag.x) * 180 / 3.1415;
         transform.rotation = Quaternion.Euler(0, 0, (float)angle);
-        length = System.Math.Sqrt(a.y * a.y + a.x * a.x) / 3;
+        length = System.Math.Sqrt(drag.y * drag.y + drag.x * drag.x) / 3;
         if (length > 0.7)
         {
             if (length < 1.4)
@@ -42,9 +42,9 @@ public class line : MonoBehaviour
                 length = 3;
             }
             float k = (float)(length-1.4f)/1.6f;
-            float m = Mathf.Min(0.7f+k*0.6f,1);
-            float n = Mathf.Min(1.3f-k*0.6f,1);
-            image.color = new Color(m, n, 0);
+            float r = Mathf.Min(0.7f+k*0.6f,1);
+            float g = Mathf.Min(1.3f-k*0.6f,1);
+            image.color = new Color(r, g, 0);
             transform.localScale = new Vector3((float)length / 3, (float)length / 3, 0);
         }
         else
