@@ -3,10 +3,10 @@ using UnityEngine;
 public class ChangeDirection : MonoBehaviour
 {
     public float minSpeed = 10;
-    private Rigidbody2D v;
+    private Rigidbody2D playerBody;
     public float angle;
     public float Velosity;
-    private float VV;
+    private float speed;
     private float x;
     private float y;
 
@@ -28,16 +28,16 @@ public class ChangeDirection : MonoBehaviour
             {
                 y = PlayerPrefs.GetFloat("speed.y");
                 x = PlayerPrefs.GetFloat("speed.x");
-                VV = Mathf.Sqrt(y * y + x * x);
-                VV = Mathf.Max(minSpeed, VV);
+                speed = Mathf.Sqrt(y * y + x * x);
+                speed = Mathf.Max(minSpeed, speed);
             }
             else
             {
-                VV = Velosity;
+                speed = Velosity;
             }
             // Requires a scene object named "player".
-            v = GameObject.Find("player").GetComponent<Rigidbody2D>();
-            v.velocity = new Vector3((float)(VV * Mathf.Cos((float)(angle * 3.1416 / 180.0))), (float)(VV * Mathf.Sin((float)(angle * 3.1416 / 180.0))), 0);
+            playerBody = GameObject.Find("player").GetComponent<Rigidbody2D>();
+            playerBody.velocity = new Vector3(speed * Mathf.Cos((float)(angle * 3.1416 / 180.0)), speed * Mathf.Sin((float)(angle * 3.1416 / 180.0)), 0);
             // When duribility is off, the redirect is single-use.
             if (duribility == false) { Destroy(gameObject); }
         }

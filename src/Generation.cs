@@ -22,7 +22,7 @@ public class Generation : MonoBehaviour
     public float minx;
     private float x;
     private float y;
-    private float j;
+    private float distanceSquared;
     private float n;
     public player player;
     private float kill;
@@ -52,8 +52,8 @@ public class Generation : MonoBehaviour
         {
         x = Random.Range(minx, maxx);
         y = Random.Range(miny, maxy);
-        j = (transform.position.x-x)*(transform.position.x-x)+(transform.position.y-y)*(transform.position.y-y);
-        if(j>200)
+        distanceSquared = (transform.position.x-x)*(transform.position.x-x)+(transform.position.y-y)*(transform.position.y-y);
+        if(distanceSquared>200)
             break;
         }
         // Integer overload, so n is 0 to 99.
@@ -85,7 +85,7 @@ public class Generation : MonoBehaviour
         {
             Instantiate(ObBlack,new Vector3(x, y, 0), Quaternion.identity);
         }
-        else if(n<100 && j>1000)
+        else if(n<100 && distanceSquared>1000)
         {
             Instantiate(ObLaser,new Vector3(x, y, 0), Quaternion.identity);
         }

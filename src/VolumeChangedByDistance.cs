@@ -11,17 +11,17 @@ public class VolumeChangedByDistance : MonoBehaviour
     [Header("左右声道,(abs y/x)小于多少值将会完全左/右声道")]
     public bool LeftRight = true;
     public double value = 0.5;
-    private double a;
+    private double startVolume;
     void Start()
     {
-        a = GetComponent<AudioSource>().volume;
+        startVolume = GetComponent<AudioSource>().volume;
     }
 
     void FixedUpdate()
     {
         float x = transform.position.x - PlayerPrefs.GetFloat("player.transform.position.x");
         float y = transform.position.y - PlayerPrefs.GetFloat("player.transform.position.y");
-        GetComponent<AudioSource>().volume = (float)(a * (1 - Mathf.Sqrt(x * x + y * y) / distance));
+        GetComponent<AudioSource>().volume = (float)(startVolume * (1 - Mathf.Sqrt(x * x + y * y) / distance));
         if (LeftRight)
         {
             float m =  Mathf.Abs(y)/x;//左右声道
