@@ -190,7 +190,7 @@ public class LevelMode : MonoBehaviour
                 PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + AwardCoin);
             }
             // A missing scene key reads as 0. A first clear pays AwardCoin, and a first three-star
-            // result pays another AwardCoin, so both on one run give 2× (see line 180). Only an
+            // result pays another AwardCoin, so both on one run give 2×. Only an
             // improvement is saved. TotalStar gains the difference, e.g. saved 1 and now 3 adds 2.
             if(PlayerPrefs.GetInt("WinStar") > PlayerPrefs.GetInt(scene.name))
             {
